@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using UnityEngine.UI;
 
 /// <summary>
 /// Win screen: adds this level's score to the running total, animates stars and buttons in,

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using UnityEngine.UI;
 /// <summary>
 /// Lose screen: animates the frame, character, "you lose" banner and buttons in, and handles Home,
 /// Retry and More Games.
