@@ -95,9 +95,9 @@ public class PausePage : MonoBehaviour
 
     void ButtonClick()
     {
-        // Each button needs a press this frame inside its rect and no HelpPage(Clone) in the
+        // Each button needs a press this frame inside its rect and no HelpPage2(Clone) in the
         // scene.
-        if (homeGui.GetScreenRect().Contains(Input.mousePosition) && Input.GetMouseButtonDown(0) && GameObject.Find("HelpPage(Clone)") == null)
+        if (homeGui.GetScreenRect().Contains(Input.mousePosition) && Input.GetMouseButtonDown(0) && GameObject.Find("HelpPage2(Clone)") == null)
         {
             CheckSound();
             AudioSource.PlayClipAtPoint(Resources.Load("ButtonSound") as AudioClip, GameObject.FindWithTag("MainCamera").transform.position);
@@ -107,7 +107,7 @@ public class PausePage : MonoBehaviour
             Time.timeScale = 1f;
             Application.LoadLevel("SelectionPage");
         }
-        if (retryGui.GetScreenRect().Contains(Input.mousePosition) && Input.GetMouseButtonDown(0) && GameObject.Find("HelpPage(Clone)") == null)
+        if (retryGui.GetScreenRect().Contains(Input.mousePosition) && Input.GetMouseButtonDown(0) && GameObject.Find("HelpPage2(Clone)") == null)
         {
             CheckSound();
             AudioSource.PlayClipAtPoint(Resources.Load("ButtonSound") as AudioClip, GameObject.FindWithTag("MainCamera").transform.position);
@@ -118,7 +118,7 @@ public class PausePage : MonoBehaviour
         }
         // && binds tighter than ||, so Escape resumes whenever pageOn is "Menu", whatever the
         // mouse is doing.
-        if (playGui.GetScreenRect().Contains(Input.mousePosition) && Input.GetMouseButtonDown(0) && GameObject.Find("HelpPage(Clone)") == null || Input.GetKeyDown(KeyCode.Escape) && pageOn == "Menu")
+        if (playGui.GetScreenRect().Contains(Input.mousePosition) && Input.GetMouseButtonDown(0) && GameObject.Find("HelpPage2(Clone)") == null || Input.GetKeyDown(KeyCode.Escape) && pageOn == "Menu")
         {
             CheckSound();
             AudioSource.PlayClipAtPoint(Resources.Load("ButtonSound") as AudioClip, GameObject.FindWithTag("MainCamera").transform.position);
@@ -127,13 +127,13 @@ public class PausePage : MonoBehaviour
             // Resuming is handled by GameManager's HidePausePage.
             GameM.SendMessage("HidePausePage");
         }
-        if (moreGui.GetScreenRect().Contains(Input.mousePosition) && Input.GetMouseButtonDown(0) && GameObject.Find("HelpPage(Clone)") == null)
+        if (moreGui.GetScreenRect().Contains(Input.mousePosition) && Input.GetMouseButtonDown(0) && GameObject.Find("HelpPage2(Clone)") == null)
         {
             currentButton = moreGui;
             currentButton.transform.localScale = new Vector3(0.01f, 0.03f, 1f);
             Call7seasMoreGames();
         }
-        if (helpBtn.GetScreenRect().Contains(Input.mousePosition) && Input.GetMouseButtonDown(0) && GameObject.Find("HelpPage(Clone)") == null)
+        if (helpBtn.GetScreenRect().Contains(Input.mousePosition) && Input.GetMouseButtonDown(0) && GameObject.Find("HelpPage2(Clone)") == null)
         {
             AudioSource.PlayClipAtPoint(Resources.Load("ButtonSound") as AudioClip, GameObject.FindWithTag("MainCamera").transform.position);
             LoadHelpPage();
