@@ -14,19 +14,31 @@ public abstract class LevelTest : EngineTest
 	protected static void StartLevel(int level = 1, int arrows = 3)
 	{
 		PlayerPrefs.SetInt("Level", level);
+		RegisterLevel(level, arrows);
+		EngineHost.LoadScene("Level" + level);
+		EngineHost.Step();
+	}
+
+	protected static void RegisterLevel(int level, int arrows = 3)
+	{
 		foreach (string kind in new[] { "Arrow", "ArrowGold", "ArrowSilver" })
 			EngineHost.AddResource(kind, () => Arrow(kind, kind, 0));
 		EngineHost.AddResource("PinArrow", () => Arrow("PinArrow", "Arrow", 1));
 		foreach (string plain in new[] { "DragObjC", "FireObj", "DummyArrowMagnet", "syveNixRatePage" })
 			EngineHost.AddResource(plain, () => new GameObject(plain));
-		EngineHost.AddResource("PausePage", () => Page<PausePage>("PausePage").gameObject);
+		EngineHost.AddResource("PausePage", () =>
+		{
+			PausePage pause = Page<PausePage>("PausePage");
+			mute soundSwitch = pause.soundBtn.gameObject.AddComponent<mute>();
+			soundSwitch.onTexture = new Texture2D { name = "soundOn" };
+			soundSwitch.offTexture = new Texture2D { name = "soundOff" };
+			return pause.gameObject;
+		});
 		EngineHost.AddResource("HelpPage2", () => Page<HelpPage>("HelpPage2").gameObject);
 		EngineHost.AddResource("LevelComplete", () => Page<LevelComplete>("LevelComplete").gameObject);
 		EngineHost.AddResource("GameWin", () => Page<GameWin>("GameWin").gameObject);
 		EngineHost.AddResource("LevelFailed", () => Page<LevelFailed>("LevelFailed").gameObject);
 		EngineHost.AddScene("Level" + level, () => Build(arrows));
-		EngineHost.LoadScene("Level" + level);
-		EngineHost.Step();
 	}
 
 	static GameObject Arrow(string name, string tag, int type)
@@ -41,6 +53,10 @@ public abstract class LevelTest : EngineTest
 	static void Build(int arrows)
 	{
 		MainCamera();
+		var services = new GameObject("Services");
+		services.AddComponent<JGameServices>();
+		services.AddComponent<JAdController>();
+		services.AddComponent<JFacebook>();
 		GameManager game = new GameObject("GameManager").AddComponent<GameManager>();
 		game.NumberofArrows = arrows;
 		game.brillentStar = 3;
