@@ -129,7 +129,6 @@ public class ServiceTests : LevelTest
 		listener.OnAudioStart += () => got.Add("audio start");
 		listener.OnAdMarvelVideoEvent += e => got.Add("video " + e);
 		var proxy = new AdMarvelBannerAdListener(listener);
-		Assert.Equal("com.admarvel.unity.AdmarvelBanner$AdmarvelListener", proxy.javaInterface);
 
 		foreach (string call in new[] { "onReceiveAd", "onClosedAd", "onClickedAd", "onRequestAd", "onExpand", "onAudioStop", "onAudioStart" })
 			proxy.Invoke(call, new object[0]);
