@@ -9,10 +9,6 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-	/// <summary>Marks a private field that Instantiate copies, as Unity's serializer does.</summary>
-	[AttributeUsage(AttributeTargets.Field)]
-	public class SerializeField : Attribute { }
-
 	public class Object
 	{
 		internal string objectName = "";
@@ -46,13 +42,7 @@ namespace UnityEngine
 		{
 			if ((object)original == null)
 				throw new ArgumentException("The Object you want to instantiate is null.");
-			GameObject source = original as GameObject ?? (original as Component)?.gameObject;
-			if (source == null)
-			{
-				Object copy = (Object)original.MemberwiseClone();
-				copy.name = original.name + "(Clone)";
-				return copy;
-			}
+			GameObject source = original as GameObject ?? ((Component)original).gameObject;
 			var map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
 			GameObject root = Clone(source, null, map);
 			root.name = source.name + "(Clone)";
@@ -84,12 +74,13 @@ namespace UnityEngine
 			return go;
 		}
 
+		/// <summary>Copies the public fields, as Unity's serializer does; private state starts anew.</summary>
 		static void CopyFields(Component from, Component to, Dictionary<Object, Object> map)
 		{
 			for (Type t = from.GetType(); t != typeof(Component); t = t.BaseType)
-				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
 				{
-					if (f.IsInitOnly || f.IsNotSerialized || !(f.IsPublic || f.IsDefined(typeof(SerializeField))))
+					if (f.IsInitOnly)
 						continue;
 					object value = f.GetValue(from);
 					if (value is Object o && map.TryGetValue(o, out Object mapped))
