@@ -321,8 +321,9 @@ public class GameManager : MonoBehaviour {
 	IEnumerator LevelComplete(float timeVal)
 	{
 		yield return new WaitForSeconds(timeVal);
-		// The two result pages shut each other out, so a late check cannot show both.
-		if(GameObject.Find("LevelComplete(Clone)")==null && !IsEnemyDie && GameObject.Find("LevelFailed(Clone)")==null)
+		// The result pages (LevelComplete or GameWin, and LevelFailed) shut each other out, so a
+		// late check cannot show two.
+		if(GameObject.Find("LevelComplete(Clone)")==null && GameObject.Find("GameWin(Clone)")==null && !IsEnemyDie && GameObject.Find("LevelFailed(Clone)")==null)
 		{
 			isPageShowing=true;
 			HideButtonInGame();
@@ -387,7 +388,7 @@ public class GameManager : MonoBehaviour {
 	IEnumerator LevelFailed(float timeVal)
 	{
 		yield return new WaitForSeconds(timeVal);
-		if(GameObject.Find("LevelFailed(Clone)")==null && GameObject.Find("LevelComplete(Clone)")==null)
+		if(GameObject.Find("LevelFailed(Clone)")==null && GameObject.Find("LevelComplete(Clone)")==null && GameObject.Find("GameWin(Clone)")==null)
 		{
 			isPageShowing=true;
 			HideButtonInGame();

@@ -49,8 +49,8 @@ public class GameWin : MonoBehaviour
 
 		// Read before TweenPage adds one to "Level", so this holds the level just finished.
 		previousLevel = PlayerPrefs.GetInt("Level"); 
-		// Runs on every load of this scene, so each visit adds "Score" to the total again; Retry
-		// reloads this scene and adds it once more.
+		// Runs once per win, as GameManager opens one result page; a replay starts "Score" from
+		// zero, so only its own score is added.
 		PlayerPrefs.SetInt ("TotalScore", PlayerPrefs.GetInt("TotalScore") + PlayerPrefs.GetInt("Score"));
 		totalScore = PlayerPrefs.GetInt("TotalScore");
 		
@@ -277,8 +277,7 @@ public class GameWin : MonoBehaviour
 				currentButton = retryGui;
 				currentButton.transform.localScale = new Vector3(0.01f, 0.03f, 1);
 				
-				// Put back the level saved at Start so the reload does not jump ahead; the total
-				// score is still added again on reload.
+				// Put back the level saved at Start so that reloading the level scene replays it.
 				PlayerPrefs.SetInt("Level", previousLevel); 
 				Application.LoadLevel(Application.loadedLevel);
 			}

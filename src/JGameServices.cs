@@ -278,6 +278,7 @@ public class JGameServices : AndroidNativeExampleBase
 			
 			SA_Singleton<GooglePlayManager>.instance.removeEventListener (GooglePlayManager.ACHIEVEMENT_UPDATED, OnAchievementUpdated);			
 			SA_Singleton<GooglePlayManager>.instance.removeEventListener (GooglePlayManager.SCORE_SUBMITED, OnScoreSubmited);
+			SA_Singleton<GooglePlayManager>.instance.removeEventListener (GooglePlayManager.SCORE_REQUEST_RECEIVED, OnScoreUpdated);
 			
 			GooglePlayManager.ActionSendGiftResultReceived -= OnGiftResult;
 			GooglePlayManager.ActionPendingGameRequestsDetected -= OnPendingGiftsDetected;

@@ -42,8 +42,8 @@ public class LevelComplete : MonoBehaviour
         // Captured before TweenPage increments "Level", so Retry can restore it and replay the
         // same level.
         previousLevel = PlayerPrefs.GetInt("Level");
-        // Runs once per scene load, so every visit to this screen adds "Score" to "TotalScore"
-        // again, Retry included.
+        // Runs once per win; a replay starts "Score" from zero, so only its own score is added
+        // to "TotalScore".
         PlayerPrefs.SetInt("TotalScore",PlayerPrefs.GetInt("TotalScore") + PlayerPrefs.GetInt("Score"));
         totalScore = PlayerPrefs.GetInt("TotalScore");
 

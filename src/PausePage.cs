@@ -43,8 +43,8 @@ public class PausePage : MonoBehaviour
         SizeTo(soundBtn, 124, 133);
 
         ShowBannerAd();
-        // WaitForSeconds runs on scaled time, so this random 0.45 to 0.65 second delay does not
-        // elapse while Time.timeScale is 0.
+        // The page opens with Time.timeScale at 0, so this random 0.45 to 0.65 second delay is
+        // waited in real time.
         StartCoroutine(ShowAds("levelpas", Random.Range(0.45f, 0.65f)));
 
         pageOn = "Menu";
@@ -68,7 +68,7 @@ public class PausePage : MonoBehaviour
 
     IEnumerator ShowAds(string pageType, float betweenDelay)
     {
-        yield return new WaitForSeconds(betweenDelay);
+        yield return new WaitForSecondsRealtime(betweenDelay);
         if (FindObjectOfType<JAdController>())
         {
             FindObjectOfType<JAdController>().ShowAd(pageType);
@@ -135,6 +135,7 @@ public class PausePage : MonoBehaviour
         }
         if (helpBtn.GetScreenRect().Contains(Input.mousePosition) && Input.GetMouseButtonDown(0) && GameObject.Find("HelpPage2(Clone)") == null)
         {
+            CheckSound();
             AudioSource.PlayClipAtPoint(Resources.Load("ButtonSound") as AudioClip, GameObject.FindWithTag("MainCamera").transform.position);
             LoadHelpPage();
             currentButton = helpBtn;

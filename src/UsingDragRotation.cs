@@ -48,9 +48,9 @@ public class UsingDragRotation : MonoBehaviour {
 			break;
 			
 		case "ArrowFire":
-			goldenEffect.SetActive(true);
+			goldenEffect.SetActive(false);
 			silverEffect.SetActive(false);
-			fireEffect.SetActive(false);
+			fireEffect.SetActive(true);
 			break;
 			
 		}

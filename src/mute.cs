@@ -5,8 +5,8 @@ public class mute : MonoBehaviour
     public Texture2D onTexture;
     public Texture2D offTexture;
     /// <summary>
-    /// Shared by every mute button and flipped only by OnMouseDown; the saved "Sound" setting is
-    /// kept apart from it.
+    /// Shared by every mute button; OnMouseDown takes it from the saved "Sound" setting before
+    /// flipping it, so the volume follows that setting and its icon.
     /// </summary>
     public static bool mute1;
     void Awake()
@@ -56,6 +56,7 @@ public class mute : MonoBehaviour
     }
     void OnMouseDown()
     {
+        mute1 = PlayerPrefs.GetString("Sound") == "Off";
         if (!mute1)
         {
             mute1 = true;

@@ -141,6 +141,8 @@ public class LevelObjectTests : LevelTest
 		Click("pause");
 		Assert.Single(Object.FindObjectsOfType<PausePage>());
 		Assert.Equal(0, Time.timeScale);
+		EngineHost.Run(1);
+		Assert.Equal("levelpas", Object.FindObjectOfType<JAdController>().lastAd);
 		Key(KeyCode.Escape);
 		EngineHost.Step();
 		Assert.Empty(Object.FindObjectsOfType<PausePage>());

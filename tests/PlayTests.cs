@@ -59,10 +59,16 @@ public class PlayTests : LevelTest
 	public void FromLevelEightyTheWinShowsGameWin()
 	{
 		StartLevel(80);
-		Hit("AppleHead", Shoot());
+		Object.Instantiate(GameObject.Find("AppleHead")).name = "AppleHead";
+		GameObject arrow = Shoot();
+		Hit("AppleHead", arrow);
+		EngineHost.Step();
+		Hit("AppleHead", arrow);
 		EngineHost.Run(3);
-		Assert.NotNull(GameObject.Find("GameWin(Clone)"));
+		Assert.Single(Object.FindObjectsOfType<GameWin>());
 		Assert.Null(GameObject.Find("LevelComplete(Clone)"));
+		Assert.Equal(81, PlayerPrefs.GetInt("Level"));
+		Assert.Equal(200, PlayerPrefs.GetInt("TotalScore"));
 	}
 
 	[Theory]

@@ -193,7 +193,7 @@ namespace UnityEngine
 				if (b.started) Call(b, "Update");
 			foreach (MonoBehaviour b in Running())
 				foreach (MonoBehaviour.Routine r in b.routines.ToArray())
-					if (b && r.frame < Time.frameCount && Time.scaledTime >= r.until - 1e-6 && (r.until <= 0 || Time.deltaTime > 0))
+					if (b && r.frame < Time.frameCount && (r.real ? Time.unscaledTime : Time.scaledTime) >= r.until - 1e-6 && (r.until <= 0 || r.real || Time.deltaTime > 0))
 					{
 						if (r.invoke != null)
 						{
@@ -232,7 +232,8 @@ namespace UnityEngine
 		{
 			if (!r.body.MoveNext()) return false;
 			r.frame = Time.frameCount;
-			r.until = r.body.Current is WaitForSeconds w ? Time.scaledTime + w.seconds : 0;
+			r.real = r.body.Current is WaitForSecondsRealtime;
+			r.until = r.body.Current is WaitForSeconds w ? (r.real ? Time.unscaledTime : Time.scaledTime) + w.seconds : 0;
 			return true;
 		}
 

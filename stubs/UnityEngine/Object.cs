@@ -240,6 +240,12 @@ namespace UnityEngine
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
+	/// <summary>A wait in unscaled time, which goes on while Time.timeScale is 0.</summary>
+	public class WaitForSecondsRealtime : WaitForSeconds
+	{
+		public WaitForSecondsRealtime(float seconds) : base(seconds) { }
+	}
+
 	public class MonoBehaviour : Behaviour
 	{
 		internal bool awoken, started;
@@ -252,6 +258,7 @@ namespace UnityEngine
 			public string invoke;
 			public int frame;
 			public double until;
+			public bool real;
 		}
 
 		/// <summary>Runs the coroutine at once up to its first yield.</summary>
