@@ -377,7 +377,7 @@ public class LevelComplete : MonoBehaviour
     {
         // Time.timeScale 0 pauses tweens and timed coroutines; whatever closes the prompt must
         // restore it.
-        GameObject Obj = Instantiate(Resources.Load("syveNixRatePage")) as GameObject;
+        Instantiate(Resources.Load("syveNixRatePage"));
         Time.timeScale = 0;
     }
 

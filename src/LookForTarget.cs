@@ -46,13 +46,13 @@ public class LookForTarget : MonoBehaviour
         // childObj upright and remainingBody's x sign swaps with it.
         if (x > 90 && x < 270)
         {
-            childObj.transform.localScale = new Vector3(childObj.transform.localScale.x, -Mathf.Abs(0.234f), childObj.transform.localScale.z);
-            remainingBody.transform.localScale = new Vector3(Mathf.Abs(1.074142f), remainingBody.transform.localScale.y, remainingBody.transform.localScale.z);
+            childObj.transform.localScale = new Vector3(childObj.transform.localScale.x, -0.234f, childObj.transform.localScale.z);
+            remainingBody.transform.localScale = new Vector3(1.074142f, remainingBody.transform.localScale.y, remainingBody.transform.localScale.z);
         }
         else
         {
-            childObj.transform.localScale = new Vector3(childObj.transform.localScale.x, Mathf.Abs(0.234f), childObj.transform.localScale.z);
-            remainingBody.transform.localScale = new Vector3(-Mathf.Abs(1.074142f), remainingBody.transform.localScale.y, remainingBody.transform.localScale.z);
+            childObj.transform.localScale = new Vector3(childObj.transform.localScale.x, 0.234f, childObj.transform.localScale.z);
+            remainingBody.transform.localScale = new Vector3(-1.074142f, remainingBody.transform.localScale.y, remainingBody.transform.localScale.z);
         }
     }
 
@@ -82,14 +82,14 @@ public class LookForTarget : MonoBehaviour
 
         if (x > 90 && x < 270)
         {
-            childObj.transform.localScale = new Vector3(childObj.transform.localScale.x, -Mathf.Abs(0.234f), childObj.transform.localScale.z);
-            remainingBody.transform.localScale = new Vector3(Mathf.Abs(1.074142f), remainingBody.transform.localScale.y, remainingBody.transform.localScale.z);
+            childObj.transform.localScale = new Vector3(childObj.transform.localScale.x, -0.234f, childObj.transform.localScale.z);
+            remainingBody.transform.localScale = new Vector3(1.074142f, remainingBody.transform.localScale.y, remainingBody.transform.localScale.z);
 
         }
         else
         {
-            childObj.transform.localScale = new Vector3(childObj.transform.localScale.x, Mathf.Abs(0.234f), childObj.transform.localScale.z);
-            remainingBody.transform.localScale = new Vector3(-Mathf.Abs(1.074142f), remainingBody.transform.localScale.y, remainingBody.transform.localScale.z);
+            childObj.transform.localScale = new Vector3(childObj.transform.localScale.x, 0.234f, childObj.transform.localScale.z);
+            remainingBody.transform.localScale = new Vector3(-1.074142f, remainingBody.transform.localScale.y, remainingBody.transform.localScale.z);
 
         }
 

@@ -22,7 +22,7 @@ public class PinArrow : MonoBehaviour {
 		g.GetComponent<ArrowHandler>().arrowForceSpeed = forceSpeed;
 		// Stops the new arrow from colliding with the arrow that triggered it, which may still
 		// overlap the spawn point.
-		Physics2D.IgnoreCollision( g.gameObject.GetComponent<Collider2D>(), hitObj.GetComponent<Collider2D>() );
+		Physics2D.IgnoreCollision( g.GetComponent<Collider2D>(), hitObj.GetComponent<Collider2D>() );
 		g.transform.position = pointToLoad.transform.position;
 		g.transform.rotation = pointToLoad.transform.rotation;
 	}

@@ -21,7 +21,7 @@ public class PinArrowWithSpeed : MonoBehaviour
         // Force comes from the animator's current frame index: frame 7 gives 0.7 and frame 0 gives
         // 0.
         g.GetComponent<ArrowHandler>().arrowForceSpeed = getSpeedFrom.GetComponent<LoopAnimator>().speed * 0.1f;
-        Physics2D.IgnoreCollision(g.gameObject.GetComponent<Collider2D>(), hitObj.GetComponent<Collider2D>());
+        Physics2D.IgnoreCollision(g.GetComponent<Collider2D>(), hitObj.GetComponent<Collider2D>());
         g.transform.position = pointToLoad.transform.position;
         g.transform.rotation = pointToLoad.transform.rotation;
     }

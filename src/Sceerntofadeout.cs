@@ -11,7 +11,7 @@ public GUITexture forfade;
 	void Awake(){
 		
 		// Stretches the overlay over the whole screen.
-		GetComponent<GUITexture>().pixelInset=new Rect(0f,0f,Screen.width*1f,Screen.height*1f);
+		GetComponent<GUITexture>().pixelInset=new Rect(0f,0f,Screen.width,Screen.height);
 		
 	}
 	

@@ -84,7 +84,6 @@ public class UsingDragRotation : MonoBehaviour {
 					
 					#if UNITY_IPHONE || UNITY_ANDROID || UNITY_WP8 ||UNITY_3DS 
 					transform.position = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x,  Input.mousePosition.y,screenPoint.z));
-					Vector3 currentDist = this.transform.position - this.pointToLoad.transform.position;
 					this.dragObjC.transform.position = pivotObj.transform.position;				
 				    this.dragObjC.transform.parent = this.transform;
 					Vector3 differ = currentPos - Input.mousePosition;
@@ -155,7 +154,6 @@ public class UsingDragRotation : MonoBehaviour {
 				
 				transform.position = Camera.main.ScreenToWorldPoint(curScreenPoint);
 			
-			Vector3 currentDist = this.transform.position - this.pointToLoad.transform.position;
 				
 				dragObjC.transform.position = pivotObj.transform.position;
 				dragObjC.transform.parent = this.transform;
