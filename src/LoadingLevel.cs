@@ -38,8 +38,8 @@ public class LoadingLevel : MonoBehaviour
         // survives from an earlier scene, so no second copy is made.
         if (GameObject.Find("MenuBgSound(Clone)") == null)
         {
-            GameObject Obj = Instantiate(Resources.Load("MenuBgSound")) as GameObject;
-            Obj.transform.position = Camera.main.transform.position;
+            GameObject bgSound = Instantiate(Resources.Load("MenuBgSound")) as GameObject;
+            bgSound.transform.position = Camera.main.transform.position;
         }
         else
         {
