@@ -37,7 +37,7 @@ public class MenuPage : MonoBehaviour
 
         SizeTo(archer, 576f, 76.8f);
         SizeTo(darkman, 752.4f, 132f);
-        SizeTo(two, 146.40001f, 201.6f);
+        SizeTo(two, 146.4f, 201.6f);
 
         SizeTo(sound, 122f, 122f);
         SizeTo(home, 122f, 122f);
@@ -47,7 +47,7 @@ public class MenuPage : MonoBehaviour
         SizeTo(storeBtn, 122f, 122f);
         SizeTo(about, 122f, 122f);
         SizeTo(Achivement, 122f, 122f);
-        SizeTo(whitePanel, 804.00006f, 280.80002f);
+        SizeTo(whitePanel, 804f, 280.8f);
 
         // MenuIn slides the menu pieces in from their off-screen starting positions and fades the
         // white panel to half alpha.
@@ -403,7 +403,7 @@ public class MenuPage : MonoBehaviour
 
         iTween.MoveTo(archer.gameObject, iTween.Hash("x", 1.871061, "y", 0.56f, "time", 1, "delay", 0.5, "easetype", iTween.EaseType.easeOutBounce));
 
-        iTween.MoveTo(two.gameObject, iTween.Hash("x", 1.3171780, "time", 1, "delay", 0.5, "easetype", iTween.EaseType.easeOutCirc));
+        iTween.MoveTo(two.gameObject, iTween.Hash("x", 1.317178, "time", 1, "delay", 0.5, "easetype", iTween.EaseType.easeOutCirc));
 
 
         iTween.MoveTo(help.gameObject, iTween.Hash("y", -1f, "time", 1, "delay", 1.5f, "easetype", iTween.EaseType.easeOutCirc));
