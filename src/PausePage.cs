@@ -179,7 +179,6 @@ public class PausePage : MonoBehaviour
         helpBtn.enabled = val;
         moreGui.enabled = val;
         playGui.enabled = val;
-        moreGui.enabled = val;
         retryGui.enabled = val;
         homeGui.enabled = val;
         frameGui.enabled = val;

@@ -42,7 +42,6 @@ public class StorePage : MonoBehaviour {
 		SizeTo(HelpBG,956f,518f);	
 		SizeTo(homeBtn,134f,142f);	
 		SizeTo(buy1,210f,73f);	
-		SizeTo(buy1,210f,73f);	
 		SizeTo(buy2,210f,73f);	
 		SizeTo(buy3,210f,73f);	
 		SizeTo(noads,208f,297f);	
